@@ -16,7 +16,7 @@ public class RobotManager : MonoBehaviour
 
     public CanvasGroup buddyStunnerUI;
 
-    //Set current robot - this is changed by each robot when it's activated/deactivated
+    //Set current robot - this is changed by SetRobotActive and SetAllInactive
     public Robot activeRobot;
     public bool RobotIsActive
     {
@@ -152,6 +152,7 @@ public class RobotManager : MonoBehaviour
         if (i >= 0 && i < robots.Count)
         {
             robots[i].SetActive();
+            activeRobot = robots[i];
         }
         else
         {

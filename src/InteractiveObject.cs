@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class InteractiveObject : MonoBehaviour
+{
+    public bool interactable;
+    public GameObject hackingPuzzle;
+}

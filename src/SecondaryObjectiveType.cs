@@ -1,0 +1,4 @@
+public enum SecondaryObjectiveType
+{
+    Aggressor, Collector, Ghost
+};

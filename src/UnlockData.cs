@@ -1,0 +1,10 @@
+[System.Serializable]
+public class UnlockData
+{
+    public bool secondaryObjectiveComplete;
+
+    public UnlockData(SocialMechanicManager socialManager)
+    {
+        secondaryObjectiveComplete = socialManager.secondaryObjectiveComplete;
+    }
+}
