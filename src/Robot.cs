@@ -118,7 +118,7 @@ public class Robot : MonoBehaviour
 
         characterController.enabled = true;
         deathInteractive.GetComponent<SphereCollider>().enabled = false;
-        deathInteractive.interactable = true;
+        deathInteractive.interactable = false;
         playerMovement.enabled = true;
         SideCameras.Instance.SetCam(RobotManager.Instance.robots.IndexOf(this), false);
         isDead = false;

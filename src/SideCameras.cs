@@ -40,7 +40,7 @@ public class SideCameras : MonoBehaviour
 
     private void Update()
     {
-        if(Input.GetKeyDown(KeyCode.E))
+        if(Input.GetKeyDown(KeyCode.E) && RobotManager.Instance.activeRobot != null)
         {
             isHidden = !isHidden;
             ToggleTray(isHidden);

@@ -106,9 +106,9 @@ public class GameTests
         Run("key E", "");
         Assert.Equal(0, SideCameras.Instance.trayDestination);
         Run("call RobotManager SetRobotActive 1", "key E", "wait 2");
-        Assert.Equal(-100, Get<RectTransform>("SideCameras").anchoredPosition.x, 1);
+        Assert.Equal(240, Get<RectTransform>("SideCameras").anchoredPosition.x, 1);
         Run("key E", "");
-        Assert.Equal("<b>Press E</b>\nto Expand", TextOf("TrayText"));
+        Assert.Equal("<b>Press E</b>\nto Hide", TextOf("TrayText"));
     }
 
     [Fact]
