@@ -136,7 +136,7 @@ public static class Scenes
         refs.collectorTarget = Off(Make<SpecialPickup>("CircuitOrb").gameObject);
         refs.guardManager = Make<GuardManager>("GuardManager");
         for (int i = 1; i <= 3; i++) refs.guardManager.guards.Add(Make<Guard>("Guard" + i));
-        Off(Make<Type1>("PickupCubeObjective").gameObject);
-        Off(Make<Type2>("JumpObjective").gameObject);
+        Off(Make<PickupCubeObjective>("PickupCubeObjective").gameObject);
+        Off(Make<JumpObjective>("JumpObjective").gameObject);
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Type1 : MonoBehaviour
+public class PickupCubeObjective : MonoBehaviour
 {
     public string name = "Pickup Cube";
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Type2 : MonoBehaviour
+public class JumpObjective : MonoBehaviour
 {
     public string name = "Jump Mission";
 
