@@ -56,15 +56,15 @@ public class Robot : MonoBehaviour
         freeLook.cameraActive = true;
         onRobotActivated.Invoke();
 
-        if (GetComponent<Robot>().robotType == Robot.RobotTypes.Hacker)
+        if (robotType == Robot.RobotTypes.Hacker)
         {
             AkSoundEngine.PostEvent("Select_Hacker", gameObject);
         }
-        else if (GetComponent<Robot>().robotType == Robot.RobotTypes.Stunner)
+        else if (robotType == Robot.RobotTypes.Stunner)
         {
             AkSoundEngine.PostEvent("Select_Stunner", gameObject);
         }
-        else if (GetComponent<Robot>().robotType == Robot.RobotTypes.Mover)
+        else if (robotType == Robot.RobotTypes.Mover)
         {
             AkSoundEngine.PostEvent("Select_Mover", gameObject);
         }

@@ -50,6 +50,6 @@ public class RobotTurntableUI : MonoBehaviour
 
     public void SetRobotSkin(RobotTypes type, string skinName)
     {
-        robots[(int)type].skinSetter.SetSkin(System.Enum.GetName(typeof(RobotTypes), (int)type), skinName);
+        robots[(int)type].skinSetter.SetSkin(System.Enum.GetName(typeof(RobotTypes), type), skinName);
     }
 }

@@ -52,9 +52,7 @@ public static class SaveSystem
 
         FileStream stream = new FileStream(path, FileMode.Create);
 
-        BuddyInfo data = buddyInfo;
-
-        formatter.Serialize(stream, data);
+        formatter.Serialize(stream, buddyInfo);
         stream.Close();
     }
 
