@@ -67,7 +67,7 @@ public class RobotManager : MonoBehaviour
         buddyTotal = coinsParent.transform.childCount;
 
         if(SocialMechanicManager.Instance != null)
-            secondaryObjText.text = SetSecondaryObjText();
+            secondaryObjText.text = GetSecondaryObjText();
     }
 
     private void Update()
@@ -78,7 +78,7 @@ public class RobotManager : MonoBehaviour
         }
     }
 
-    private string SetSecondaryObjText()
+    private string GetSecondaryObjText()
     {
         var type = SocialMechanicManager.Instance.currentBuddyBot.secondObjType;
         string text = null;
